@@ -67,7 +67,7 @@ public class AssetBundlePackLoader : MonoBehaviour
 
 
     #region 엑셀 데이타에 의존하는 함수
-    private string GetPath( ABInfo _info )
+    public string GetPath( ABInfo _info )
     {
         return GetPath( _info.Path );
     }

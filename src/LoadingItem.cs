@@ -15,4 +15,6 @@ internal class LoadingItem
 	public ABInfo m_ABInfo;
 
 	public GameObject m_GameObject;
+
+	public System.Action<Texture> m_OnLoaded;
 }

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class Yielders
+{
+    public static readonly WaitForEndOfFrame EndOfFrame = new WaitForEndOfFrame();
+}
