@@ -38,7 +38,7 @@ public class NetworkTests
         NetComponent_DisconnectGameServer logout = new NetComponent_DisconnectGameServer();
         bool answered = false;
         logout.OnDisconnectGameServer = () => answered = true;
-        logout.SetIP("127.0.0.1", Host.Game.Port);
+        logout.SetIP(Server.Inst.GameServerIP, Host.Game.Port);
         logout.Execute();
         Assert.True(Host.Frames(() => answered));
         logout.Dispose();

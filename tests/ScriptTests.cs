@@ -113,7 +113,7 @@ public class ScriptTests
     {
         MobileSaveLoad.writeBinaryToFile("save.bin", new byte[] { 1, 2, 3 });
         using (FileStream file = MobileSaveLoad.readBinaryFromFilestream("save.bin"))
-            Assert.Equal(3, file.Length);
+            Assert.Equal(new byte[] { 1, 2, 3 }, new BinaryReader(file).ReadBytes(4));
         MobileSaveLoad.writeBinaryToFile("save.obj", new ABInfo { AssetName = "a", CRC = 7 });
         Assert.Equal(7u, MobileSaveLoad.readBinaryFromFile<ABInfo>("save.obj").CRC);
         MobileSaveLoad.writeStringToFile("한글 text", "save.txt");

@@ -1,0 +1,4 @@
+public enum ENTER_TYPE
+{
+    PLAYER,
+}

@@ -1,0 +1,4 @@
+/// <summary>A quiz question's category (QUIZDATA.category); no script here names a member.</summary>
+public enum EQuizCategory
+{
+}

@@ -1,0 +1,6 @@
+public enum EventRoomState
+{
+    BEFORE,
+    START,
+    END,
+}

@@ -1,0 +1,8 @@
+public enum GAMEMODE
+{
+    NONE,
+    CLASSIC,
+    SURVIVAL,
+    RANK_BUBBLE,
+    RANK_CLASSIC,
+}

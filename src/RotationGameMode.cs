@@ -1,0 +1,9 @@
+public enum RotationGameMode
+{
+    NONE,
+    NORMAL,
+    TEAM,
+    SMTB,
+    BOMB,
+    ZOMBIE,
+}

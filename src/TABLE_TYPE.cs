@@ -1,0 +1,7 @@
+public enum TABLE_TYPE
+{
+    NONE,
+    ACCESSORY,
+    COSTUME,
+    BLUEPRINT,
+}

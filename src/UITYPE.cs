@@ -1,0 +1,4 @@
+public enum UITYPE
+{
+    ROOM_PUNCHING_GUEST,
+}

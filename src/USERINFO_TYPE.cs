@@ -1,0 +1,4 @@
+public enum USERINFO_TYPE
+{
+    CASH_INFO,
+}

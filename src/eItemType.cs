@@ -1,0 +1,5 @@
+public enum eItemType
+{
+    BEAT,
+    GOLD,
+}
