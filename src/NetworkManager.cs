@@ -105,15 +105,15 @@ public class NetworkManager : MonoBehaviour
         Packet pac;
         while (m_received.TryDequeue(out pac))
         {
-            if (m_connecting && (pac == null || (PacketType)pac.Type == PacketType.SC_ANS_NETWORKKEY))
+            bool isKey = pac != null && (PacketType)pac.Type == PacketType.SC_ANS_NETWORKKEY;
+            if (isKey)
+                PreGameServerInfo.network_key = pac.ReadAsString(20);
+            if (m_connecting && (pac == null || isKey))
             {
                 // The first packet of a connection is the key the server hands out.
                 m_connecting = false;
                 if (pac != null)
-                {
-                    PreGameServerInfo.network_key = pac.ReadAsString(20);
                     m_stream = m_client.GetStream();
-                }
                 if (OnConnectCallback != null)
                     OnConnectCallback(pac != null);
                 continue;
@@ -123,8 +123,6 @@ public class NetworkManager : MonoBehaviour
                 m_stream = null;
                 continue;
             }
-            if ((PacketType)pac.Type == PacketType.SC_ANS_NETWORKKEY)
-                PreGameServerInfo.network_key = pac.ReadAsString(20);
             PacketListener.Dispatch(pac);
         }
     }

@@ -18,9 +18,9 @@ public class Packet
     }
 
     public Packet(ushort _type, byte[] _body)
+        : this()
     {
         Type = _type;
-        m_body = new MemoryStream();
         m_body.Write(_body, 0, _body.Length);
     }
 
