@@ -152,7 +152,7 @@ public class AssetBundlePackLoader : MonoBehaviour
         }
 
         // On a timeout the coroutine restarts itself with no limit on retries; any other error
-        // shows a popup and parsing still goes ahead.
+        // shows a popup and leaves the info empty.
         if ( wwwtable.error != null )
         {
             DEBUG.Log( wwwtable.error );
@@ -165,6 +165,7 @@ public class AssetBundlePackLoader : MonoBehaviour
             }
 
             ErrorPopup.Popup(wwwtable.error + "fulliconinfo");
+            yield break;
         }
         char[] delimiterChars = { ',' };
 
@@ -248,8 +249,8 @@ public class AssetBundlePackLoader : MonoBehaviour
             }
         }
 
-        // Also set after a non-timeout failure, so callers should still check for a null bundle.
-        bFullIconLoadSuccess = true;
+        // False after a non-timeout failure, when no bundle was loaded.
+        bFullIconLoadSuccess = fullIconBundle != null;
         bIsLoading = false;
     }
     #endregion

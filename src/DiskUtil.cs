@@ -8,7 +8,7 @@ public class DiskUtil : MonoBehaviour
         long DiskSpace = 0;
 
         // Android-only StatFs call; on other platforms the Java bridge is not available.
-        AndroidJavaObject externalStorageState = new AndroidJavaObject("android.os.StatFs", Application.persistentDataPath);
+        using AndroidJavaObject externalStorageState = new AndroidJavaObject("android.os.StatFs", Application.persistentDataPath);
 
         // Returns the free bytes on the volume that holds persistentDataPath.
         DiskSpace = externalStorageState.Call<long>("getAvailableBytes");

@@ -69,7 +69,7 @@ public class MobileSaveLoad : MonoBehaviour
 
         if (File.Exists(path))
         {
-            Stream file = File.Open(path, FileMode.Open, FileAccess.Read);
+            using Stream file = File.Open(path, FileMode.Open, FileAccess.Read);
             BinaryFormatter bf = new BinaryFormatter();
             // Reading with a different T than was written can fail if the stored types come from
             // another assembly.

@@ -23,10 +23,10 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 		base.OnComponent();
 		DEBUG.Log("LoginGameServer");
 		NetworkManager.OnConnectCallback += new NetworkManager.Callback(this.RecvConneted);
-		// Without a prior SetIP call this reports failure, though the connect callback stays
-		// subscribed.
+		// Without a prior SetIP call this reports failure and drops the connect callback.
 		if (!this.m_isSetIP)
 		{
+			NetworkManager.OnConnectCallback -= new NetworkManager.Callback(this.RecvConneted);
 			this.Failure();
 		}
 		else
@@ -39,6 +39,11 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 	{
 		// Unsubscribe first so a later connect event does not send a second logout request.
 		NetworkManager.OnConnectCallback -= new NetworkManager.Callback(this.RecvConneted);
+		if (!_isConnect)
+		{
+			this.Failure();
+			return;
+		}
 		this.m_PacketListner.AddPacketProc(PacketType.SC_ANS_NETWORKKEY, new PacketListener.PacketProcedure(this.RecvLogOut));
 		Packet packet = new Packet();
 		packet.Refresh();

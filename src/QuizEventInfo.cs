@@ -21,9 +21,9 @@ public class QuizEventInfo
     {
         get
         {
-            // TimeSpan.Minutes is only the minutes part, not total minutes, so it ranges -59..59
-            // and flips sign here; a span of 1 day 2 hours 5 minutes gives 5 before negation.
-            return -TimeManager.CalculationTime(EventTime).Minutes;
+            // TimeSpan.Minutes is only the minutes part, not total minutes, so it ranges -59..59;
+            // a span of 1 day 2 hours 5 minutes gives 5.
+            return TimeManager.CalculationTime(EventTime).Minutes;
         }
     }
 }

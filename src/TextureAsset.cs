@@ -127,6 +127,7 @@ public class TextureAsset : MonoBehaviour
             // Detaches the texture from the widget before its asset is unloaded.
             m_Tex.mainTexture = null;
             AssetBundleLoader.Inst.UnloadAsset(m_NowInfo);
+            m_NowInfo = null;
         }
     }
 }

@@ -46,9 +46,14 @@ public class AssetTests
         AssetBundlePackLoader pack = NewPack();
         string url = Server.Inst.AssetURL;
         Server.Inst.AssetURL = url + "/missing";
-        pack.StartCoroutine(pack.Co_DownLoadTable());
-        Server.Inst.AssetURL = url;
-        Assert.True(Host.Frames(() => World.Popup() != null));
+        try
+        {
+            World.Run(pack, pack.Co_DownLoadTable());
+        }
+        finally
+        {
+            Server.Inst.AssetURL = url;
+        }
         Assert.Equal("404 Not Foundfulliconinfo", World.Popup());
         GameObject.Destroy(pack.gameObject);
     }
@@ -92,6 +97,7 @@ public class AssetTests
         Assert.True(Host.Frames(() => assets.All(a => a.GetComponent<UITexture>().mainTexture != null)));
         Texture second = assets[1].GetComponent<UITexture>().mainTexture;
         assets[0].Remove();
+        GameObject.Destroy(assets[0].gameObject);
         Assert.False(second == null);
         assets[1].Remove();
         Assert.True(second == null);

@@ -32,7 +32,6 @@ public class NetworkTests
         failing.OnFailure = () => failed = true;
         failing.Execute();
         Assert.True(failed);
-        NetworkManager.OnConnectCallback = null;
         Assert.Equal(key, NetworkManager.Network_Key);
 
         NetComponent_DisconnectGameServer logout = new NetComponent_DisconnectGameServer();
@@ -98,7 +97,7 @@ public class NetworkTests
         Assert.True(Host.Frames(() => raised == 1));
         QuizEventInfo quiz = PlayerInfo.Inst.QuizEventInfo;
         Assert.Equal((EventRoomState.START, 12u, eItemType.GOLD, 500u, 20u), (quiz.State, quiz.NowUser, quiz.RewardType, quiz.TotalReward, quiz.Prize));
-        Assert.Equal((2, -30), (quiz.Day, quiz.Minutes));
+        Assert.Equal((2, 30), (quiz.Day, quiz.Minutes));
 
         Host.Game.QuizState = (byte)EventRoomState.BEFORE;
         Host.Game.QuizUsers = 7;

@@ -79,7 +79,7 @@ namespace UnityEngine
     }
 
     /// <summary>The Java bridge: only android.os.StatFs.getAvailableBytes, read off this machine's disk.</summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         readonly string m_className;
         readonly object[] m_args;
@@ -95,6 +95,11 @@ namespace UnityEngine
             if (m_className == "android.os.StatFs" && methodName == "getAvailableBytes")
                 return (T)(object)new DriveInfo((string)m_args[0]).AvailableFreeSpace;
             throw new NotSupportedException(m_className + "." + methodName);
+        }
+
+        /// <summary>Lets go of the Java object; no Java object is held here.</summary>
+        public void Dispose()
+        {
         }
     }
 }
