@@ -22,15 +22,14 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 	{
 		base.OnComponent();
 		DEBUG.Log("LoginGameServer");
-		NetworkManager.OnConnectCallback += new NetworkManager.Callback(this.RecvConneted);
-		// Without a prior SetIP call this reports failure and drops the connect callback.
+		// Without a prior SetIP call this reports failure and never listens for a connection.
 		if (!this.m_isSetIP)
 		{
-			NetworkManager.OnConnectCallback -= new NetworkManager.Callback(this.RecvConneted);
 			this.Failure();
 		}
 		else
 		{
+			NetworkManager.OnConnectCallback += new NetworkManager.Callback(this.RecvConneted);
 			NetworkManager.Inst.Connect();
 		}
 	}
