@@ -18,7 +18,6 @@ public class RepeatParticle : MonoBehaviour
 
     private void Repeat()
     {
-        GameObject local2;
         if (!this.MainParticle.playOnAwake)
         {
             this.MainParticle.Play(true);
@@ -27,9 +26,8 @@ public class RepeatParticle : MonoBehaviour
         {
             // A play-on-awake system is restarted by toggling its object, which makes it play
             // again from the start.
-            local2 = this.MainParticle.gameObject;
-            local2.SetActive(false);
-            local2.SetActive(true);
+            this.MainParticle.gameObject.SetActive(false);
+            this.MainParticle.gameObject.SetActive(true);
         }
         if (this.Looping)
         {
