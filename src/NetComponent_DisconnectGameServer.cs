@@ -5,11 +5,11 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 {
 	private bool m_isSetIP;
 
-	public NetComponent_DisconnectGameServer.onDiconnectGameServer OnDisconnectGameServer;
+	public onDiconnectGameServer OnDisconnectGameServer;
 
 	public NetComponent_DisconnectGameServer()
 	{
-		this.m_PacketListner.AddPacketProc(PacketType.SC_ANS_LOGIN, new PacketListener.PacketProcedure(this.RecvConnectionGameServer));
+		this.m_PacketListner.AddPacketProc(PacketType.SC_ANS_LOGIN, this.RecvConnectionGameServer);
 	}
 
 	public void SetIP(string _ip, int _port)
@@ -29,7 +29,7 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 		}
 		else
 		{
-			NetworkManager.OnConnectCallback += new NetworkManager.Callback(this.RecvConneted);
+			NetworkManager.OnConnectCallback += this.RecvConneted;
 			NetworkManager.Inst.Connect();
 		}
 	}
@@ -37,13 +37,13 @@ public class NetComponent_DisconnectGameServer : EventComponent_SuccessOrFailure
 	private void RecvConneted(bool _isConnect)
 	{
 		// Unsubscribe first so a later connect event does not send a second logout request.
-		NetworkManager.OnConnectCallback -= new NetworkManager.Callback(this.RecvConneted);
+		NetworkManager.OnConnectCallback -= this.RecvConneted;
 		if (!_isConnect)
 		{
 			this.Failure();
 			return;
 		}
-		this.m_PacketListner.AddPacketProc(PacketType.SC_ANS_NETWORKKEY, new PacketListener.PacketProcedure(this.RecvLogOut));
+		this.m_PacketListner.AddPacketProc(PacketType.SC_ANS_NETWORKKEY, this.RecvLogOut);
 		Packet packet = new Packet();
 		packet.Refresh();
 		packet.Type = 301;

@@ -6,7 +6,7 @@ public class NetComponent_RecvQuizEventInfo : EventComponent_OneWay
         : base()
     {
         // Every SC_ANS_EVENT packet reaches RecvInfo; other sub-protocols are read and ignored.
-        m_PacketListner.AddPacketProc(PacketType.SC_ANS_EVENT, new PacketListener.PacketProcedure(RecvInfo));
+        m_PacketListner.AddPacketProc(PacketType.SC_ANS_EVENT, RecvInfo);
     }
 
     void RecvInfo(Packet _pac)
